@@ -60,6 +60,47 @@ namespace InfoWriter.Tests
             return true;
         }
 
+        /// <summary>Runs the action; each modal form it opens is handed to the answer, then closed.</summary>
+        public List<Form> Answering(Action action, Action<Form> answer = null)
+        {
+            var seen = new List<Form>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Form && f.Modal).ToList())
+                {
+                    seen.Add(form);
+                    if (answer != null) answer(form);
+                    if (form.Visible) form.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return seen;
+        }
+
+        /// <summary>The text of a message box that Answering handed on.</summary>
+        public static string Message(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", Private).GetValue(box);
+        }
+
+        /// <summary>Opens a DDNS account file through the "打开文件" button and its file dialog.</summary>
+        public void OpenDdnsFile(string path)
+        {
+            Answering(() => Click("button3"), dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+        }
+
+        public string Text(string textBox)
+        {
+            return Get<TextBox>(textBox).Text;
+        }
+
         public void Dispose()
         {
             foreach (Socket socket in Get<List<Socket>>("UdpSocketList")) socket.Close();

@@ -1,0 +1,86 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace InfoWriter.Tests
+{
+    public class DdnsFileAndMacCounterTests
+    {
+        static string WriteAccounts(App app)
+        {
+            string path = Path.Combine(app.Directory, "accounts.csv");
+            File.WriteAllLines(path, new[] { "one.example,user1,pass1", "two.example,user2,pass2", "three.example,user3,pass3" });
+            return path;
+        }
+
+        [Fact]
+        public void LoadingTheFileFillsTheFirstAccountAndTheCounts()
+        {
+            using (var app = new App())
+            {
+                string path = WriteAccounts(app);
+                app.OpenDdnsFile(path);
+                Assert.Equal(path, app.Text("textBox_FileName"));
+                Assert.Equal("one.example", app.Text("textBox_Domain"));
+                Assert.Equal("user1", app.Text("textBox_DDNSUsername"));
+                Assert.Equal("pass1", app.Text("textBox_DDNSPassword"));
+                Assert.Equal("0", app.Text("textBox_usedCount"));
+                Assert.Equal("3", app.Text("textBox_NonUsed"));
+            }
+        }
+
+        [Fact]
+        public void JumpingToAccountTwoFillsTheThirdLine()
+        {
+            using (var app = new App())
+            {
+                app.OpenDdnsFile(WriteAccounts(app));
+                app.Get<System.Windows.Forms.TextBox>("textBox_usedCount").Text = "2";
+                Assert.Empty(app.Answering(() => app.Click("button_GotoDDNSAcount")));
+                Assert.Equal("three.example", app.Text("textBox_Domain"));
+                Assert.Equal("user3", app.Text("textBox_DDNSUsername"));
+                Assert.Equal("pass3", app.Text("textBox_DDNSPassword"));
+                Assert.Equal("2", app.Text("textBox_usedCount"));
+                Assert.Equal("1", app.Text("textBox_NonUsed"));
+            }
+        }
+
+        [Theory]
+        [InlineData("two", "请输入数字！")]
+        [InlineData("3", "总共都没那么域名，你忽悠我呢！")]
+        public void AJumpThatIsNoAccountShowsItsMessageAndKeepsTheAccount(string jump, string message)
+        {
+            using (var app = new App())
+            {
+                app.OpenDdnsFile(WriteAccounts(app));
+                app.Get<System.Windows.Forms.TextBox>("textBox_usedCount").Text = jump;
+                var boxes = app.Answering(() => app.Click("button_GotoDDNSAcount"));
+                Assert.Equal(message, App.Message(boxes.Single()));
+                Assert.Equal("one.example", app.Text("textBox_Domain"));
+            }
+        }
+
+        [Fact]
+        public void TheUsedCountAndTheNextMacComeBackAfterARestart()
+        {
+            string directory, path;
+            using (var app = new App())
+            {
+                directory = app.Directory;
+                path = WriteAccounts(app);
+                app.OpenDdnsFile(path);
+                app.Get<System.Windows.Forms.TextBox>("textBox_usedCount").Text = "1";
+                app.Click("button_GotoDDNSAcount");
+                app.Get<System.Windows.Forms.TextBox>("textBox_MacAddress").Text = "00000000FF";
+                app.Click("button_WriteMac");
+            }
+            using (var app = new App(directory))
+            {
+                Assert.Equal("0000000100", app.Text("textBox_MacAddress"));
+                app.OpenDdnsFile(path);
+                Assert.Equal("1", app.Text("textBox_usedCount"));
+                Assert.Equal("two.example", app.Text("textBox_Domain"));
+            }
+        }
+    }
+}
