@@ -9,8 +9,14 @@ namespace InfoWriter.Tests
         static string WriteAccounts(App app)
         {
             string path = Path.Combine(app.Directory, "accounts.csv");
-            File.WriteAllLines(path, new[] { "one.example,user1,pass1", "two.example,user2,pass2", "three.example,user3,pass3" });
+            File.WriteAllLines(path, new[] { "1.example,user1,pass1", "2.example,user2,pass2", "3.example,user3,pass3" });
             return path;
+        }
+
+        static void AssertAccount(App app, string number, string used, string left)
+        {
+            Assert.Equal(new[] { number + ".example", "user" + number, "pass" + number, used, left },
+                new[] { "textBox_Domain", "textBox_DDNSUsername", "textBox_DDNSPassword", "textBox_usedCount", "textBox_NonUsed" }.Select(app.Text));
         }
 
         [Fact]
@@ -21,11 +27,7 @@ namespace InfoWriter.Tests
                 string path = WriteAccounts(app);
                 app.OpenDdnsFile(path);
                 Assert.Equal(path, app.Text("textBox_FileName"));
-                Assert.Equal("one.example", app.Text("textBox_Domain"));
-                Assert.Equal("user1", app.Text("textBox_DDNSUsername"));
-                Assert.Equal("pass1", app.Text("textBox_DDNSPassword"));
-                Assert.Equal("0", app.Text("textBox_usedCount"));
-                Assert.Equal("3", app.Text("textBox_NonUsed"));
+                AssertAccount(app, "1", "0", "3");
             }
         }
 
@@ -37,11 +39,7 @@ namespace InfoWriter.Tests
                 app.OpenDdnsFile(WriteAccounts(app));
                 app.Get<System.Windows.Forms.TextBox>("textBox_usedCount").Text = "2";
                 Assert.Empty(app.Answering(() => app.Click("button_GotoDDNSAcount")));
-                Assert.Equal("three.example", app.Text("textBox_Domain"));
-                Assert.Equal("user3", app.Text("textBox_DDNSUsername"));
-                Assert.Equal("pass3", app.Text("textBox_DDNSPassword"));
-                Assert.Equal("2", app.Text("textBox_usedCount"));
-                Assert.Equal("1", app.Text("textBox_NonUsed"));
+                AssertAccount(app, "3", "2", "1");
             }
         }
 
@@ -56,7 +54,7 @@ namespace InfoWriter.Tests
                 app.Get<System.Windows.Forms.TextBox>("textBox_usedCount").Text = jump;
                 var boxes = app.Answering(() => app.Click("button_GotoDDNSAcount"));
                 Assert.Equal(message, App.Message(boxes.Single()));
-                Assert.Equal("one.example", app.Text("textBox_Domain"));
+                Assert.Equal("1.example", app.Text("textBox_Domain"));
             }
         }
 
@@ -78,8 +76,7 @@ namespace InfoWriter.Tests
             {
                 Assert.Equal("0000000100", app.Text("textBox_MacAddress"));
                 app.OpenDdnsFile(path);
-                Assert.Equal("1", app.Text("textBox_usedCount"));
-                Assert.Equal("two.example", app.Text("textBox_Domain"));
+                AssertAccount(app, "2", "1", "2");
             }
         }
     }
