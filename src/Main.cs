@@ -788,7 +788,7 @@ namespace InfoWriter
                 else
                 {
                     udpSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse("255.255.255.255"), 10000));
+                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.BroadcastAddress), 10000));
                 }
                 return true;
             }
@@ -898,7 +898,7 @@ namespace InfoWriter
                 if (udpSocket.LocalEndPoint.ToString().Contains(":41032"))
                 {
                     udpSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse("255.255.255.255"), 41030));
+                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.BroadcastAddress), 41030));
 
                 }
                 return true;

@@ -15,7 +15,7 @@ namespace InfoWriter
                 if (udpSocket.LocalEndPoint.ToString().Contains(":12222"))
                 {
                     udpSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
-                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse("255.255.255.255"), 12222));
+                    udpSocket.SendTo(message, message.Length, SocketFlags.None, new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.BroadcastAddress), 12222));
                 }
                 return true;
             }

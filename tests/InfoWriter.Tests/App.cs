@@ -23,6 +23,14 @@ namespace InfoWriter.Tests
         public readonly string Directory;
         public readonly Main Form;
 
+        static App()
+        {
+            // Every search goes to the camera stand-in on this machine's loopback.
+            var settings = typeof(Main).Assembly.GetType("InfoWriter.Properties.Settings").GetProperty("Default").GetValue(null);
+            ((System.Configuration.SettingsBase)settings)["BroadcastAddress"] = "127.0.0.2";
+            CameraStandIn.Program.Start(System.Net.IPAddress.Parse("127.0.0.2"));
+        }
+
         public App(string directory = null)
         {
             Directory = directory ?? System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
@@ -99,6 +107,22 @@ namespace InfoWriter.Tests
         public string Text(string textBox)
         {
             return Get<TextBox>(textBox).Text;
+        }
+
+        /// <summary>Searches, without the timer, until the three cameras of the stand-in are listed.</summary>
+        public ListView Search()
+        {
+            Get<CheckBox>("checkBox_AutoSearch").Checked = false;
+            Click("button_Search");
+            var list = Get<ListView>("listView_searchedCamera");
+            Assert.True(Until(() => list.Items.Count == 3), "three cameras listed");
+            return list;
+        }
+
+        /// <summary>Searches and selects the camera listed with that ip:port.</summary>
+        public void Select(string camera)
+        {
+            Search().Items.Cast<ListViewItem>().Single(item => item.SubItems[1].Text == camera).Selected = true;
         }
 
         public void Dispose()
