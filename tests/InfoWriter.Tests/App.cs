@@ -104,6 +104,14 @@ namespace InfoWriter.Tests
             });
         }
 
+        /// <summary>Presses Enter in the UID box.</summary>
+        public List<Form> EnterUid(string uid)
+        {
+            var box = Get<TextBox>("textBox_UID");
+            box.Text = uid;
+            return Answering(() => typeof(Control).GetMethod("OnKeyDown", Private).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) }));
+        }
+
         public string Text(string textBox)
         {
             return Get<TextBox>(textBox).Text;

@@ -6,7 +6,7 @@ namespace InfoWriter.Tests
 {
     public class DdnsFileAndMacCounterTests
     {
-        static string WriteAccounts(App app)
+        internal static string WriteAccounts(App app)
         {
             string path = Path.Combine(app.Directory, "accounts.csv");
             File.WriteAllLines(path, new[] { "1.example,user1,pass1", "2.example,user2,pass2", "3.example,user3,pass3" });
@@ -59,7 +59,7 @@ namespace InfoWriter.Tests
         }
 
         [Fact]
-        public void TheUsedCountAndTheNextMacComeBackAfterARestart()
+        public void TheUsedCountAndTheNextMacComeBackAfterARestartAndTheMacWrapsAtFFFFFFFFFF()
         {
             string directory, path;
             using (var app = new App())
@@ -75,6 +75,9 @@ namespace InfoWriter.Tests
             using (var app = new App(directory))
             {
                 Assert.Equal("0000000100", app.Text("textBox_MacAddress"));
+                app.Get<System.Windows.Forms.TextBox>("textBox_MacAddress").Text = "FFFFFFFFFE";
+                app.Click("button_WriteMac");
+                Assert.Equal("000000000F", app.Text("textBox_MacAddress"));
                 app.OpenDdnsFile(path);
                 AssertAccount(app, "2", "1", "2");
             }
