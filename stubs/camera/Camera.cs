@@ -179,23 +179,17 @@ namespace CameraStandIn
             if (message.Length < 6 || Encoding.ASCII.GetString(message, 0, 4) != "MO_I" || BitConverter.ToUInt16(message, 4) != 0)
                 return null;
             byte[] reply = new byte[183];
-            Put(reply, 0, Encoding.ASCII.GetBytes("MO_I"));
-            Put(reply, 4, BitConverter.GetBytes((ushort)1));
-            Put(reply, 23, Encoding.ASCII.GetBytes("RC-5350C-0001"));
-            Put(reply, 36, Encoding.ASCII.GetBytes("00:5C:00:00:00:01"));
-            Put(reply, 57, address.GetAddressBytes());
-            Put(reply, 61, new byte[] { 127, 0, 0, 1 });
-            Put(reply, 65, new byte[] { 255, 0, 0, 0 });
-            Put(reply, 69, new byte[] { 127, 0, 0, 1 });
-            Put(reply, 85, new byte[] { 8082 >> 8, 8082 & 0xFF });
-            reply[87] = 0;
-            Put(reply, 153, Encoding.ASCII.GetBytes("5350C-SW-2.4.1"));
+            Encoding.ASCII.GetBytes("MO_I").CopyTo(reply, 0);
+            BitConverter.GetBytes((ushort)1).CopyTo(reply, 4);
+            Encoding.ASCII.GetBytes("RC-5350C-0001").CopyTo(reply, 23);
+            Encoding.ASCII.GetBytes("00:5C:00:00:00:01").CopyTo(reply, 36);
+            address.GetAddressBytes().CopyTo(reply, 57);
+            new byte[] { 127, 0, 0, 1 }.CopyTo(reply, 61);
+            new byte[] { 255, 0, 0, 0 }.CopyTo(reply, 65);
+            new byte[] { 127, 0, 0, 1 }.CopyTo(reply, 69);
+            new byte[] { 8082 >> 8, 8082 & 0xFF }.CopyTo(reply, 85);
+            Encoding.ASCII.GetBytes("5350C-SW-2.4.1").CopyTo(reply, 153);
             return reply;
-        }
-
-        static void Put(byte[] reply, int offset, byte[] bytes)
-        {
-            bytes.CopyTo(reply, offset);
         }
     }
 

@@ -108,14 +108,11 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
             value_end = at.value_end;
         }
     }
-    count = size > 0 ? (int)(value_end - value) : 0;
+    count = (int)(value_end - value);
     if (count > size - 1)
         count = size - 1;
-    if (size > 0)
-    {
-        memcpy(buffer, value, count);
-        buffer[count] = '\0';
-    }
+    memcpy(buffer, value, count);
+    buffer[count] = '\0';
     free(text);
     return count;
 }

@@ -45,11 +45,6 @@ namespace InfoWriter.Tests
             return (T)typeof(Main).GetField(name, Private).GetValue(Form);
         }
 
-        public object Call(string name, params object[] args)
-        {
-            return typeof(Main).GetMethod(name, Private).Invoke(Form, args);
-        }
-
         public void Click(string button)
         {
             Get<Button>(button).PerformClick();
