@@ -869,6 +869,7 @@ namespace InfoWriter
                     cnt = DDNSCount;
                     textBox_usedCount.Text = cnt.ToString();
                     textBox_NonUsed.Text = (DDNSCount - cnt).ToString();
+                    usedDDNSIniFile.Write(textBox_FileName.Text, "Used", cnt.ToString());
                     return;
                 }
             }

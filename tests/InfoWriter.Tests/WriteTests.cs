@@ -25,21 +25,29 @@ namespace InfoWriter.Tests
         }
 
         [Fact]
-        public void DdnsNeedsACameraAnAccountAndAnAccountLeft()
+        public void DdnsNeedsACameraAnAccountAndAnAccountLeftAndTheLastWriteIsSaved()
         {
+            string directory, path;
             using (var app = new App())
             {
+                directory = app.Directory;
                 app.Click("button_WriteDDNS");
                 Assert.Equal("请选择机器！", app.Text("textBox_DDNSStatus"));
                 app.Select(Reecam);
                 app.Click("button_WriteDDNS");
                 Assert.Equal("没有域名可以写！", app.Text("textBox_DDNSStatus"));
-                app.OpenDdnsFile(DdnsFileAndMacCounterTests.WriteAccounts(app));
+                path = DdnsFileAndMacCounterTests.WriteAccounts(app);
+                app.OpenDdnsFile(path);
                 for (int i = 0; i < 3; i++)
                     app.Click("button_WriteDDNS");
                 Assert.Equal(new[] { "3", "0" }, new[] { "textBox_usedCount", "textBox_NonUsed" }.Select(app.Text));
                 app.Click("button_WriteDDNS");
                 Assert.Equal("域名文件写完了！", app.Text("textBox_DDNSStatus"));
+            }
+            using (var app = new App(directory))
+            {
+                app.OpenDdnsFile(path);
+                Assert.Equal(new[] { "3", "0" }, new[] { "textBox_usedCount", "textBox_NonUsed" }.Select(app.Text));
             }
         }
 
