@@ -436,6 +436,7 @@ namespace InfoWriter
                             if (!GetRunTopCameraProperty.CheckTunTopAll(responStr, textBox_UID.Text, "tutk_tran", "1", "admin", comboBox_CamBrand.Text, comboBox_CamModel.Text, "0", textBox_Domain.Text, textBox_DDNSUsername.Text, textBox_DDNSPassword.Text))
                             {
                                 MessageBox.Show("存在部分设置失败，请分别点击各个项目手动设置！！！！！");
+                                return;
                             }
                         }
 

@@ -179,6 +179,19 @@ namespace InfoWriter.Tests
         }
 
         [Fact]
+        public void OneKeyToRunTopStopsWhenItsReadBackFails()
+        {
+            using (var app = new App())
+            {
+                ReadyForOneKey(app, RunTop, 2);
+                app.EnterUid("RT-ALL-2");
+                app.Get<CheckBox>("checkBox_DDNS").Checked = false;
+                Assert.Equal("存在部分设置失败，请分别点击各个项目手动设置！！！！！", App.Message(app.EnterUid("RT-ALL-3").Single()));
+                Assert.Equal("1", app.Text("textBox_usedCount"));
+            }
+        }
+
+        [Fact]
         public void EnterInTheUidBoxWritesEachCheckedItemToAHichipCamera()
         {
             using (var app = new App())
