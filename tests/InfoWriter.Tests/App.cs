@@ -36,6 +36,9 @@ namespace InfoWriter.Tests
             Directory = directory ?? System.IO.Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             Environment.CurrentDirectory = Directory;
             Form = new Main();
+            // Mono raises Load while Show creates the handle, before Invoke knows the form's
+            // thread; a late search reply would then touch the list on its socket's thread.
+            IntPtr handle = Form.Handle;
             Form.Show();
             Application.DoEvents();
         }
