@@ -564,12 +564,19 @@ namespace InfoWriter
                     myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                     myWebRequest.Timeout = 10000;
 
-                    WebResponse myWebResponse = myWebRequest.GetResponse();
-                    Stream ReceiveStream = myWebResponse.GetResponseStream();
-                    StreamReader reader = new StreamReader(ReceiveStream);
-                    string responStr = reader.ReadToEnd();
-                    ReceiveStream.Close();
-                    myWebResponse.Close();
+                    string responStr = "";    //读不回来时为空，下面的检查不通过，显示写入失败
+                    try
+                    {
+                        WebResponse myWebResponse = myWebRequest.GetResponse();
+                        Stream ReceiveStream = myWebResponse.GetResponseStream();
+                        StreamReader reader = new StreamReader(ReceiveStream);
+                        responStr = reader.ReadToEnd();
+                        ReceiveStream.Close();
+                        myWebResponse.Close();
+                    }
+                    catch
+                    {
+                    }
 
                     if (!GetRunTopCameraProperty.CheckTunTopAll(responStr, "", "", "", "", "", "", "0", textBox_Domain.Text, textBox_DDNSUsername.Text, textBox_DDNSPassword.Text))
                     {
@@ -675,12 +682,19 @@ namespace InfoWriter
                     myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                     myWebRequest.Timeout = 10000;
 
-                    WebResponse myWebResponse = myWebRequest.GetResponse();
-                    Stream ReceiveStream = myWebResponse.GetResponseStream();
-                    StreamReader reader = new StreamReader(ReceiveStream);
-                    string responStr = reader.ReadToEnd();
-                    ReceiveStream.Close();
-                    myWebResponse.Close();
+                    string responStr = "";    //读不回来时为空，下面的检查不通过，显示写入失败
+                    try
+                    {
+                        WebResponse myWebResponse = myWebRequest.GetResponse();
+                        Stream ReceiveStream = myWebResponse.GetResponseStream();
+                        StreamReader reader = new StreamReader(ReceiveStream);
+                        responStr = reader.ReadToEnd();
+                        ReceiveStream.Close();
+                        myWebResponse.Close();
+                    }
+                    catch
+                    {
+                    }
 
                     if (!GetRunTopCameraProperty.CheckTunTopAll(responStr, textBox_UID.Text, "tutk_tran", "1", "admin", "", "", "", "", "", ""))
                     {

@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -86,6 +90,44 @@ namespace InfoWriter.Tests
                 app.Click("button_WriteMac");
                 Assert.True(app.Until(() => app.Text("textBox_MACStatus") == "MAC地址写入失败! 非法的MAC地址！"), app.Text("textBox_MACStatus"));
             }
+        }
+
+        [Fact]
+        public void RunTopDdnsAndUidFailWhenTheReadBackIsRefused()
+        {
+            using (var app = new App())
+            {
+                app.OpenDdnsFile(DdnsFileAndMacCounterTests.WriteAccounts(app));
+                app.Select(RunTop);
+                app.Get<TextBox>("textBox_UID").Text = "RT-UID-1";
+                foreach (var write in new[] { new[] { "button_WriteDDNS", "textBox_DDNSStatus", " 域名 user1 写入失败" }, new[] { "button_UID", "textBox_UIDStatus", " UID RT-UID-1 写入失败" } })
+                {
+                    string camera = AnswersOkOnce();
+                    app.Get<TextBox>("textBox_SelectCamera").Text = camera;
+                    app.Click(write[0]);
+                    Assert.Equal(camera + write[2], app.Text(write[1]));
+                }
+                Assert.Equal("0", app.Text("textBox_usedCount"));
+            }
+        }
+
+        /// <summary>A port of this machine's loopback that answers one HTTP request "ok", then refuses.</summary>
+        static string AnswersOkOnce()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            listener.BeginAcceptTcpClient(accepted =>
+            {
+                using (TcpClient client = listener.EndAcceptTcpClient(accepted))
+                {
+                    listener.Stop();
+                    var reader = new StreamReader(client.GetStream());
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nConnection: close\r\n\r\nok");
+                    client.GetStream().Write(reply, 0, reply.Length);
+                }
+            }, null);
+            return "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
         [Theory]
