@@ -266,7 +266,16 @@ namespace InfoWriter
             textBox_MACStatus.Text = "正在写入MAC地址";
 
             //这里直接读取现有的mac地址，然后在此基础上进行加一
-            long tmpMacAddress = GetLongFromString(textBox_MacAddress.Text);
+            long tmpMacAddress;
+            try
+            {
+                tmpMacAddress = GetLongFromString(textBox_MacAddress.Text);
+            }
+            catch
+            {
+                ShowError();    //不是十六进制数的mac地址
+                return;
+            }
             tmpMacAddress += 1;
             if (tmpMacAddress >= 1099511627775L)
             {
@@ -289,7 +298,10 @@ namespace InfoWriter
                     textBox_MacAddress.Text = actualWriteMacAddress;
                     timer_SetMacAddressFailed.Enabled = true;
                 }
-                catch { }
+                catch
+                {
+                    ShowError();    //mac地址不足十位
+                }
             }
             else
             {

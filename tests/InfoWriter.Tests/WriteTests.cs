@@ -80,7 +80,7 @@ namespace InfoWriter.Tests
                 Assert.Equal("暂时不支持写朗通机器的mac地址，朗通机器mac地址会自动生成！", app.Text("textBox_MACStatus"));
                 app.Select(Hichip);
                 var mac = app.Get<TextBox>("textBox_MacAddress");
-                foreach (var refused in new[] { new[] { "", "当前没有MAC地址！" }, new[] { "00000 0001", "请删除多余的空格！" } })
+                foreach (var refused in new[] { new[] { "", "当前没有MAC地址！" }, new[] { "00000 0001", "请删除多余的空格！" }, new[] { "00:00:00:41", "MAC地址写入失败! 非法的MAC地址！" } })
                 {
                     mac.Text = refused[0];
                     app.Click("button_WriteMac");
