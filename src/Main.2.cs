@@ -60,18 +60,19 @@ namespace InfoWriter
             //绑定两个端口，并开始等待接收数据           
             for (int i = 0; i < localIPs.Count; i++)
             {
+                int first = UdpSocketList.Count;    //这个网卡的socket在列表中的开始位置
                 try
                 {
                     IPEndPoint endpoint = new IPEndPoint(localIPs[i], 12222);
                     UdpSocketList.Add(new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp));
-                    UdpSocketList[i * 2].Bind(endpoint);
+                    UdpSocketList[first].Bind(endpoint);
 
                     IPEndPoint endpoint1 = new IPEndPoint(localIPs[i], 41032);
                     UdpSocketList.Add(new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp));
-                    UdpSocketList[i * 2 + 1].Bind(endpoint1);
+                    UdpSocketList[first + 1].Bind(endpoint1);
 
-                    new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[i * 2], null, null);
-                    new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[i * 2 + 1], null, null);
+                    new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[first], null, null);
+                    new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[first + 1], null, null);
                     if (i == 0)    //只有第一次的时候才提示错误信息，没必要每个网卡的错误信息都提示出来
                     {
                         isShowBindError = true;
@@ -86,10 +87,13 @@ namespace InfoWriter
                     }
                     try
                     {
+                        //关掉这个网卡绑定失败的socket，换成一个随机端口的socket
+                        UdpSocketList.GetRange(first, UdpSocketList.Count - first).ForEach(socket => socket.Close());
+                        UdpSocketList.RemoveRange(first, UdpSocketList.Count - first);
                         IPEndPoint endpoint = new IPEndPoint(localIPs[i], port + i);
                         UdpSocketList.Add(new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp));
-                        UdpSocketList[i * 2].Bind(endpoint);
-                        new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[i * 2], null, null);
+                        UdpSocketList[first].Bind(endpoint);
+                        new Action<Socket>(ReceiveUDP).BeginInvoke(UdpSocketList[first], null, null);
                     }
                     catch
                     {
