@@ -108,13 +108,13 @@ namespace InfoWriter
             }
             if (!File.Exists(@"C:\elteto\EltetoDDNS.ini"))
             {
-                File.Create(@"C:\elteto\EltetoDDNS.ini");
+                File.Create(@"C:\elteto\EltetoDDNS.ini").Close();
             }
             usedDDNSIniFile = new INI(@"C:\elteto\EltetoDDNS.ini");
 
             if (!File.Exists(@"C:\elteto\MacAddress.ini"))
             {
-                File.Create(@"C:\elteto\MacAddress.ini");
+                File.Create(@"C:\elteto\MacAddress.ini").Close();
             }
             usedMACIniFile= new INI(@"C:\elteto\MacAddress.ini");
 
