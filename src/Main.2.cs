@@ -428,6 +428,8 @@ namespace InfoWriter
                     Stream dataStream = response.GetResponseStream();
                     StreamReader reader = new StreamReader(dataStream);
                     string responseFromServer = reader.ReadToEnd();
+                    dataStream.Close();
+                    response.Close();
 
                     if (responseFromServer.Contains("ok") ||
                         responseFromServer.Contains("OK") ||
@@ -779,6 +781,8 @@ namespace InfoWriter
                 Stream ReceiveStream = myWebResponse.GetResponseStream();
                 StreamReader reader = new StreamReader(ReceiveStream);
                 string responStr = reader.ReadToEnd();
+                ReceiveStream.Close();
+                myWebResponse.Close();
                 if (responStr.Contains("ok") || responStr.Contains("OK") || responStr.Contains("Ok") || responStr.Contains("succe"))
                 {
                     //检查是否设置成功
@@ -1233,6 +1237,8 @@ namespace InfoWriter
                 Stream ReceiveStream = myWebResponse.GetResponseStream();
                 StreamReader reader = new StreamReader(ReceiveStream);
                 string responStr = reader.ReadToEnd();
+                ReceiveStream.Close();
+                myWebResponse.Close();
                 if (responStr.Contains("ok") || responStr.Contains("OK") || responStr.Contains("Ok") || responStr.Contains("succe"))
                 {
                     return true;
@@ -1271,6 +1277,8 @@ namespace InfoWriter
                 Stream ReceiveStream = myWebResponse.GetResponseStream();
                 StreamReader reader = new StreamReader(ReceiveStream);
                 string responStr = reader.ReadToEnd();
+                ReceiveStream.Close();
+                myWebResponse.Close();
 
                 if (responStr.Contains("ok") || responStr.Contains("OK") || responStr.Contains("Ok") || responStr.Contains("succe"))
                 {
