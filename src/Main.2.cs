@@ -410,7 +410,7 @@ namespace InfoWriter
                     string request_url = "http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=set";
                     if (checkBox_DDNS.Checked)
                     {
-                        request_url += "&-ddns_enable=0&-ddns_username=" + textBox_DDNSUsername.Text + "&-ddns_password=" + textBox_DDNSPassword.Text + "&-ddns_domain=" + textBox_Domain.Text;
+                        request_url += "&-ddns_enable=0&-ddns_username=" + Uri.EscapeDataString(textBox_DDNSUsername.Text) + "&-ddns_password=" + Uri.EscapeDataString(textBox_DDNSPassword.Text) + "&-ddns_domain=" + Uri.EscapeDataString(textBox_Domain.Text);
                     }
                     if (checkBox_UID.Checked)
                     {
@@ -1153,15 +1153,15 @@ namespace InfoWriter
 
                 if (textBox_camType.Text == "海芯威视")
                 {
-                    myWebRequest = WebRequest.Create("http://" + ipend + "/cgi-bin/hi3510/param.cgi?cmd=setourddnsattr&-our_enable=0&-our_server=" + domain + "&-our_domain=" + domain + "&-our_port=80&-our_uname=" + username + "&-our_passwd=" + password + "&-our_interval=1800&-usr=" + camUsername +"&-pwd=" + camPassword);
+                    myWebRequest = WebRequest.Create("http://" + ipend + "/cgi-bin/hi3510/param.cgi?cmd=setourddnsattr&-our_enable=0&-our_server=" + Uri.EscapeDataString(domain) + "&-our_domain=" + Uri.EscapeDataString(domain) + "&-our_port=80&-our_uname=" + Uri.EscapeDataString(username) + "&-our_passwd=" + Uri.EscapeDataString(password) + "&-our_interval=1800&-usr=" + camUsername +"&-pwd=" + camPassword);
                 }
                 else if (textBox_camType.Text == "5350C")
                 {
-                    myWebRequest = WebRequest.Create("http://" + ipend + "/set_factory_ddns.cgi?service=21&user=" + username + "&pwd=" + password + "&host=" + domain + "&region=" + acod + "&cam_user=" + camUsername +"&cam_pwd=" + camPassword);
+                    myWebRequest = WebRequest.Create("http://" + ipend + "/set_factory_ddns.cgi?service=21&user=" + Uri.EscapeDataString(username) + "&pwd=" + Uri.EscapeDataString(password) + "&host=" + Uri.EscapeDataString(domain) + "&region=" + acod + "&cam_user=" + camUsername +"&cam_pwd=" + camPassword);
                 }
                 else if (textBox_camType.Text == "朗通")
                 {
-                    myWebRequest = WebRequest.Create("http://" + ipend + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=set&-ddns_enable=0&-ddns_username=" + username + "&-ddns_password=" + password + "&-ddns_domain=" + domain);
+                    myWebRequest = WebRequest.Create("http://" + ipend + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=set&-ddns_enable=0&-ddns_username=" + Uri.EscapeDataString(username) + "&-ddns_password=" + Uri.EscapeDataString(password) + "&-ddns_domain=" + Uri.EscapeDataString(domain));
                 }
                 else
                 {
