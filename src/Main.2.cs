@@ -975,7 +975,7 @@ namespace InfoWriter
                         try
                         {
                             bool findIP = false;
-                            foreach (Camera cam in camList)
+                            foreach (Camera cam in new List<Camera>(camList))    //复制一份，camList在界面线程中会被修改
                             {
                                 if (cam.cameraShowInfo == camera.cameraShowInfo)
                                 {
@@ -1077,7 +1077,7 @@ namespace InfoWriter
                         try
                         {
                             bool findIP = false;
-                            foreach (Camera cam in camList)
+                            foreach (Camera cam in new List<Camera>(camList))    //复制一份，camList在界面线程中会被修改
                             {
                                 if (cam.cameraShowInfo == camera.cameraShowInfo)
                                 {
