@@ -266,10 +266,10 @@ namespace InfoWriter
         {
             string strLine = ReadLine(iLineIndex);
             string[] strFieldArray;
-            // This is a plain comma split, so quoted commas are not handled. A field index above
-            // the field count throws IndexOutOfRangeException. Indexes are 1-based.
+            // This is a plain comma split, so quoted commas are not handled. A field index out of
+            // range shows a message box and returns "". Indexes are 1-based.
             strFieldArray = strLine.Split(',');
-            if (strFieldArray[iFieldIndex - 1] != null)
+            if ((iFieldIndex > 0) && (iFieldIndex <= strFieldArray.Length))
             {
 
                 return strFieldArray[iFieldIndex - 1];
@@ -859,9 +859,9 @@ namespace InfoWriter
             // The username is written over the reserved area, not appended: with a 13-byte id the
             // content is tag 0-3, id 4-16, reserve 17-42, then IP, mask, gateway, DNS and port.
             // The username starts at 17 and the password at 30, so each has 13 bytes before the
-            // next field begins.
-            Array.Copy(Username, 0, array, 17, Username.Length);
-            Array.Copy(Password, 0, array, 30, Password.Length);
+            // next field begins; longer ones are cut to 13.
+            Array.Copy(Username, 0, array, 17, Math.Min(Username.Length, 13));
+            Array.Copy(Password, 0, array, 30, Math.Min(Password.Length, 13));
 
 
 
