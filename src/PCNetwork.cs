@@ -293,7 +293,7 @@ namespace InfoWriter {
                 }
             }
 
-            return true;
+            return !ip.Equals(IPAddress.Any);    // 沒有 IP 與 Gateway 在同一網域時為 false
         }
 
     }
