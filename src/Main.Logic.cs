@@ -531,7 +531,7 @@ namespace InfoWriter
             SearchCamera();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void button_OpenDDNSFile_Click(object sender, EventArgs e)
         {
             OpenFileDialog file = new OpenFileDialog();
             file.Filter = "文件 (*.*)|*.*|IP3专用 DDNS 文件 (*.ip3ddns)|*.ip3ddns|ELTETO DDNS 文件 (*.ddns)|*.ddns";

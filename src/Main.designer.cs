@@ -55,7 +55,7 @@ namespace InfoWriter
             this.textBox_DDNSPassword = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.button3 = new System.Windows.Forms.Button();
+            this.button_OpenDDNSFile = new System.Windows.Forms.Button();
             this.textBox_DDNSUsername = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -215,7 +215,7 @@ namespace InfoWriter
             this.groupBox1.Controls.Add(this.textBox_DDNSPassword);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.label3);
-            this.groupBox1.Controls.Add(this.button3);
+            this.groupBox1.Controls.Add(this.button_OpenDDNSFile);
             this.groupBox1.Controls.Add(this.textBox_DDNSUsername);
             this.groupBox1.Controls.Add(this.label2);
             this.groupBox1.Location = new System.Drawing.Point(16, 252);
@@ -348,15 +348,15 @@ namespace InfoWriter
             this.label3.TabIndex = 5;
             this.label3.Text = "当前密码";
             // 
-            // button3
+            // button_OpenDDNSFile
             // 
-            this.button3.Location = new System.Drawing.Point(430, 18);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(105, 27);
-            this.button3.TabIndex = 2;
-            this.button3.Text = "打开文件";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.button_OpenDDNSFile.Location = new System.Drawing.Point(430, 18);
+            this.button_OpenDDNSFile.Name = "button_OpenDDNSFile";
+            this.button_OpenDDNSFile.Size = new System.Drawing.Size(105, 27);
+            this.button_OpenDDNSFile.TabIndex = 2;
+            this.button_OpenDDNSFile.Text = "打开文件";
+            this.button_OpenDDNSFile.UseVisualStyleBackColor = true;
+            this.button_OpenDDNSFile.Click += new System.EventHandler(this.button_OpenDDNSFile_Click);
             // 
             // textBox_DDNSUsername
             // 
@@ -780,7 +780,7 @@ namespace InfoWriter
         private System.Windows.Forms.TextBox textBox_DDNSPassword;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button button_OpenDDNSFile;
         private System.Windows.Forms.TextBox textBox_DDNSUsername;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button button_WriteDDNS;

@@ -95,7 +95,7 @@ namespace InfoWriter.Tests
         /// <summary>Opens a DDNS account file through the "打开文件" button and its file dialog.</summary>
         public void OpenDdnsFile(string path)
         {
-            Answering(() => Click("button3"), dialog =>
+            Answering(() => Click("button_OpenDDNSFile"), dialog =>
             {
                 dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
