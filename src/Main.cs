@@ -597,14 +597,14 @@ namespace InfoWriter
         /// <summary>
         /// 检查Camera DDNS
         /// </summary>
-        public static bool CheckTunTopDDNS(string date, string domain, string username, string password)
+        public static bool CheckTunTopDDNS(string data, string domain, string username, string password)
         {
             // This passes only when DDNS enable reads "0" and domain, user name and password all
             // match exactly.
-            if (GetValue(date, "var ddnsenable_tvs = \"", "\" ;") == "0"
-                && GetValue(date, "var ddnsdomain_tvs = \"", "\" ;") == domain
-                && GetValue(date, "var ddnsusername_tvs = \"", "\" ;") == username
-                && GetValue(date, "var ddnspassword_tvs = \"", "\" ;") == password)
+            if (GetValue(data, "var ddnsenable_tvs = \"", "\" ;") == "0"
+                && GetValue(data, "var ddnsdomain_tvs = \"", "\" ;") == domain
+                && GetValue(data, "var ddnsusername_tvs = \"", "\" ;") == username
+                && GetValue(data, "var ddnspassword_tvs = \"", "\" ;") == password)
             {
                 return true;
             }
@@ -614,12 +614,12 @@ namespace InfoWriter
         /// <summary>
         /// 检查Camera UID
         /// </summary>
-        public static bool CheckTunTopUID(string date, string uid)
+        public static bool CheckTunTopUID(string data, string uid)
         {
             // This requires p2p enabled ("1"), the given UID, and the password "admin".
-            if (GetValue(date, "var p2p_enable = \"", "\";") == "1"
-             && GetValue(date, "var p2p_id = \"", "\";") == uid
-             && GetValue(date, "var p2p_pwd = \"", "\";") == "admin")
+            if (GetValue(data, "var p2p_enable = \"", "\";") == "1"
+             && GetValue(data, "var p2p_id = \"", "\";") == uid
+             && GetValue(data, "var p2p_pwd = \"", "\";") == "admin")
             {
                 return true;
             }
@@ -629,60 +629,60 @@ namespace InfoWriter
         /// <summary>
         /// 检查Camera 所有参数
         /// </summary>
-        public static bool CheckTunTopAll(string date, string uid, string p2ptran, string p2penable, string p2ppassword, 
-            string vendor, string model, string ddnsenable, string ddnsomain, string ddnsusername, string ddnspassword)
+        public static bool CheckTunTopAll(string data, string uid, string p2ptran, string p2penable, string p2ppassword, 
+            string vendor, string model, string ddnsenable, string ddnsdomain, string ddnsusername, string ddnspassword)
         {
             // An expected value that is null or "" skips its check. With every argument empty, the
             // method returns true.
             if (uid != null && uid != ""
-             && GetValue(date, "var p2p_id = \"", "\";") != uid)
+             && GetValue(data, "var p2p_id = \"", "\";") != uid)
             {
                 return false;
             }
             if (p2ptran != null && p2ptran != ""
-             && GetValue(date, "var p2p_tran = \"", "\";") != p2ptran)
+             && GetValue(data, "var p2p_tran = \"", "\";") != p2ptran)
             {
                 return false;
             }
             if (p2penable != null && p2penable != ""
-             && GetValue(date, "var p2p_enable = \"", "\";") != p2penable)
+             && GetValue(data, "var p2p_enable = \"", "\";") != p2penable)
             {
                 return false;
             }
             if (p2ppassword != null && p2ppassword != ""
-             && GetValue(date, "var p2p_pwd = \"", "\";") != p2ppassword)
+             && GetValue(data, "var p2p_pwd = \"", "\";") != p2ppassword)
             {
                 return false;
             }
             if (vendor != null && vendor != ""
-             && GetValue(date, "var device_vendor = \"", "\";") != vendor)
+             && GetValue(data, "var device_vendor = \"", "\";") != vendor)
             {
                 return false;
             }
             if (model != null && model != ""
-             && GetValue(date, "var device_model = \"", "\";") != model)
+             && GetValue(data, "var device_model = \"", "\";") != model)
             {
                 return false;
             }
             // This check expects a space before ';' ("\" ;"), unlike the other fields checked in
             // this method.
             if (ddnsenable != null && ddnsenable!=""
-             && GetValue(date, "var ddnsenable_tvs = \"", "\" ;") != ddnsenable)
+             && GetValue(data, "var ddnsenable_tvs = \"", "\" ;") != ddnsenable)
             {
                 return false;
             }
-            if (ddnsomain != null && ddnsomain != ""
-             && GetValue(date, "var ddns_domain = \"", "\";") != ddnsomain)
+            if (ddnsdomain != null && ddnsdomain != ""
+             && GetValue(data, "var ddns_domain = \"", "\";") != ddnsdomain)
             {
                 return false;
             }
             if (ddnsusername != null && ddnsusername != ""
-             && GetValue(date, "var ddns_username = \"", "\";") != ddnsusername)
+             && GetValue(data, "var ddns_username = \"", "\";") != ddnsusername)
             {
                 return false;
             }
             if (ddnspassword != null && ddnspassword != ""
-             && GetValue(date, "var ddns_password = \"", "\";") != ddnspassword)
+             && GetValue(data, "var ddns_password = \"", "\";") != ddnspassword)
             {
                 return false;
             }
@@ -692,17 +692,17 @@ namespace InfoWriter
         /// <summary>
         /// 检查型号和厂商，无DDNS
         /// </summary>
-        public static bool CheckTunTopAllHX(string date, string vendor, string model)
+        public static bool CheckTunTopAllHX(string data, string vendor, string model)
         {
             // These patterns allow any whitespace around "var", "=" and before ';', so spacing
             // differences in the reply do not matter.
             if (vendor != null && vendor != ""
-             && GetValue(date, "var\\s+vendor\\s*=\\s*\"", "\"\\s*;") != vendor)
+             && GetValue(data, "var\\s+vendor\\s*=\\s*\"", "\"\\s*;") != vendor)
             {
                 return false;
             }
             if (model != null && model != ""
-             && GetValue(date, "var\\s+product\\s*=\\s*\"", "\"\\s*;") != model)
+             && GetValue(data, "var\\s+product\\s*=\\s*\"", "\"\\s*;") != model)
             {
                 return false;
             }
@@ -712,12 +712,12 @@ namespace InfoWriter
         /// <summary>
         /// 检查摄像机型号和厂商
         /// </summary>
-        public static bool CheckTunTopModelAndBrand(string date, string model, string brand)
+        public static bool CheckTunTopModelAndBrand(string data, string model, string brand)
         {
             // The comparison is exact and case-sensitive. A null model or brand never equals the
             // extracted value, which is at least "", so the check fails.
-            if (GetValue(date, "var productmodel=\"", "\";") == model
-                && GetValue(date, "var vendor=\"", "\";") == brand)
+            if (GetValue(data, "var productmodel=\"", "\";") == model
+                && GetValue(data, "var vendor=\"", "\";") == brand)
             {
                 return true;
             }
