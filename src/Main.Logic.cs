@@ -984,8 +984,8 @@ namespace InfoWriter
                             }
                             if (!findIP)
                             {
-                                DealWithCameraDelegate dealMotheroard = new DealWithCameraDelegate(AddCameraToList);
-                                this.Invoke(dealMotheroard, new object[] { camera });
+                                DealWithCameraDelegate dealWithCamera = new DealWithCameraDelegate(AddCameraToList);
+                                this.Invoke(dealWithCamera, new object[] { camera });
                             }
                         }
                         catch { }
@@ -1018,8 +1018,8 @@ namespace InfoWriter
                         Camera camera = new Camera(IPAddress.Parse(ipHost), Convert.ToInt32(port), macCode, isDHCP_F, new byte[1], deviceName, IPAddress.Parse(ipGateway), IPAddress.Parse(subnetMask), IPAddress.Parse(dns_first), "海芯威视", deviceID, null, softVersion);
                         try
                         {
-                            DealWithCameraDelegate dealMotheroard = new DealWithCameraDelegate(AddCameraToList);
-                            this.Invoke(dealMotheroard, new object[] { camera });
+                            DealWithCameraDelegate dealWithCamera = new DealWithCameraDelegate(AddCameraToList);
+                            this.Invoke(dealWithCamera, new object[] { camera });
                         }
                         catch { }
                     }
@@ -1086,8 +1086,8 @@ namespace InfoWriter
                             }
                             if (!findIP)
                             {
-                                DealWithCameraDelegate dealMotheroard = new DealWithCameraDelegate(AddCameraToList);
-                                this.Invoke(dealMotheroard, new object[] { camera });
+                                DealWithCameraDelegate dealWithCamera = new DealWithCameraDelegate(AddCameraToList);
+                                this.Invoke(dealWithCamera, new object[] { camera });
                             }
                         }
                         catch { }
