@@ -1144,7 +1144,7 @@ namespace InfoWriter
             }
         }
 
-        private bool SetDDNS(string ipend, string domain, string username, string password, string acod,string camUsername,string camPassword)
+        private bool SetDDNS(string ipend, string domain, string username, string password, string region,string camUsername,string camPassword)
         {
             try
             {
@@ -1157,7 +1157,7 @@ namespace InfoWriter
                 }
                 else if (textBox_camType.Text == "5350C")
                 {
-                    myWebRequest = WebRequest.Create("http://" + ipend + "/set_factory_ddns.cgi?service=21&user=" + Uri.EscapeDataString(username) + "&pwd=" + Uri.EscapeDataString(password) + "&host=" + Uri.EscapeDataString(domain) + "&region=" + acod + "&cam_user=" + camUsername +"&cam_pwd=" + camPassword);
+                    myWebRequest = WebRequest.Create("http://" + ipend + "/set_factory_ddns.cgi?service=21&user=" + Uri.EscapeDataString(username) + "&pwd=" + Uri.EscapeDataString(password) + "&host=" + Uri.EscapeDataString(domain) + "&region=" + region + "&cam_user=" + camUsername +"&cam_pwd=" + camPassword);
                 }
                 else if (textBox_camType.Text == "朗通")
                 {
