@@ -405,7 +405,6 @@ namespace InfoWriter
                 try
                 {
                     SetAllowUnsafeHeaderParsing20();
-                    WebRequest request = WebRequest.Create("http://localhost");
 
                     string request_url = "http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=set";
                     if (checkBox_DDNS.Checked)
@@ -421,7 +420,7 @@ namespace InfoWriter
                         request_url += "&-vender=" + comboBox_CamBrand.Text + "&-model=" + comboBox_CamModel.Text;
                     }
 
-                    request = WebRequest.Create(request_url);
+                    WebRequest request = WebRequest.Create(request_url);
                     request.Timeout = 10000;
 
                     WebResponse response = request.GetResponse();
@@ -440,8 +439,7 @@ namespace InfoWriter
                         {
                             //发一下GET命令查看摄像机是否设置成功
                             SetAllowUnsafeHeaderParsing20();
-                            WebRequest myWebRequest = WebRequest.Create("http://localhost");
-                            myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
+                            WebRequest myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                             myWebRequest.Timeout = 10000;
 
                             WebResponse myWebResponse = myWebRequest.GetResponse();
@@ -578,8 +576,7 @@ namespace InfoWriter
                 {
                     //发一下GET命令查看摄像机是否设置成功
                     SetAllowUnsafeHeaderParsing20();
-                    WebRequest myWebRequest = WebRequest.Create("http://localhost");
-                    myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
+                    WebRequest myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                     myWebRequest.Timeout = 10000;
 
                     string responStr = "";    //读不回来时为空，下面的检查不通过，显示写入失败
@@ -696,8 +693,7 @@ namespace InfoWriter
                 {
                     //发一下GET命令查看摄像机是否设置成功
                     SetAllowUnsafeHeaderParsing20();
-                    WebRequest myWebRequest = WebRequest.Create("http://localhost");
-                    myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
+                    WebRequest myWebRequest = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                     myWebRequest.Timeout = 10000;
 
                     string responStr = "";    //读不回来时为空，下面的检查不通过，显示写入失败
@@ -762,7 +758,7 @@ namespace InfoWriter
             try
             {
                 SetAllowUnsafeHeaderParsing20();
-                WebRequest myWebRequest = WebRequest.Create("http://localhost");
+                WebRequest myWebRequest;
                 //海芯和Runtop（朗通）的方式不一样的
                 if (textBox_camType.Text == "海芯威视")
                 {
@@ -791,8 +787,7 @@ namespace InfoWriter
                     if (textBox_camType.Text == "朗通")
                     {
                         SetAllowUnsafeHeaderParsing20();
-                        WebRequest myWebRequest2 = WebRequest.Create("http://localhost");
-                        myWebRequest2 = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
+                        WebRequest myWebRequest2 = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/factory_tvs.cgi?cmd=factory_tvs.cgi&-action=get");
                         myWebRequest2.Timeout = 10000;
 
                         WebResponse myWebResponse2 = myWebRequest2.GetResponse();
@@ -808,8 +803,7 @@ namespace InfoWriter
                     {
                         //发一下GET命令查看摄像机是否设置成功
                         SetAllowUnsafeHeaderParsing20();
-                        WebRequest myWebRequest2 = WebRequest.Create("http://localhost");
-                        myWebRequest2 = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/hi3510/param.cgi?cmd=getvendorinfo");
+                        WebRequest myWebRequest2 = WebRequest.Create("http://" + textBox_SelectCamera.Text + "/cgi-bin/hi3510/param.cgi?cmd=getvendorinfo");
                         myWebRequest2.Credentials = new NetworkCredential(username, password);
                         ((HttpWebRequest)myWebRequest2).UserAgent = "Mozilla/5.0 (Windows NT 6.1; Trident/7.0; rv:11.0) like Gecko";
                         myWebRequest2.Timeout = 10000;
@@ -1149,7 +1143,7 @@ namespace InfoWriter
             try
             {
                 SetAllowUnsafeHeaderParsing20();
-                WebRequest myWebRequest = WebRequest.Create("http://localhost");
+                WebRequest myWebRequest;
 
                 if (textBox_camType.Text == "海芯威视")
                 {
@@ -1259,7 +1253,7 @@ namespace InfoWriter
         {
             try
             {
-                WebRequest myWebRequest = WebRequest.Create("http://localhost");
+                WebRequest myWebRequest;
 
                 if (textBox_camType.Text == "5350C")
                 {
