@@ -938,7 +938,7 @@ namespace InfoWriter
             {
                 byte[] receiveData = new byte[1024];
                 //UDP的接收没有Connected事件；UDP是无连接的协议
-                int length = udpSocket.Receive(receiveData);
+                udpSocket.Receive(receiveData);
                 new Action<byte[]>(DealWithReceiveMessage).BeginInvoke(receiveData, null, null);
             }
         }
@@ -1129,7 +1129,7 @@ namespace InfoWriter
         {
             try
             {
-                int i = Convert.ToInt32(value.ToString());
+                Convert.ToInt32(value.ToString());
                 return true;
             }
             catch (FormatException)

@@ -425,8 +425,7 @@ namespace InfoWriter
             string strResult = "";
             try
             {
-                System.Text.RegularExpressions.Regex r;
-                r = new System.Text.RegularExpressions.Regex(
+                System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(
                     @"(?<=(" + start + @"))[.\s\S]*?(?=(" + end + @"))",
                     System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline);
 
@@ -754,8 +753,7 @@ namespace InfoWriter
             string strResult = "";
             try
             {
-                System.Text.RegularExpressions.Regex r;
-                r = new System.Text.RegularExpressions.Regex(
+                System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(
                     @"(?<=(" + start + @"))[.\s\S]*?(?=(" + end + @"))",
                     System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline);
 

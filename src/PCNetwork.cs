@@ -68,9 +68,6 @@ namespace InfoWriter {
             }
             else if (this.IsAllAdapterHasOnlyOneGateway()) {
                 IPAddress ip, subnetmask, gateway;
-                ip = IPAddress.Any;
-                subnetmask = IPAddress.Any;
-                gateway = IPAddress.Any;
                 if (this.IsAllGatewayTheSame(out ip, out subnetmask, out gateway)) {
                     this.UniqueIP = ip;
                     this.UniqueSubnetMask = subnetmask;

@@ -58,8 +58,7 @@ namespace InfoWriter
             v_text.Append(v_command);
             v_text.Append("\r\n\r\n");
 
-            byte[] message;
-            message = Encoding.ASCII.GetBytes(v_text.ToString());
+            byte[] message = Encoding.ASCII.GetBytes(v_text.ToString());
             SendUDPMessageNoPort(udpSocket, message);
 
         }
@@ -81,8 +80,7 @@ namespace InfoWriter
             v_text.Append(v_command);
             v_text.Append("\r\n\r\n");
 
-            byte[] message;
-            message = Encoding.ASCII.GetBytes(v_text.ToString());
+            byte[] message = Encoding.ASCII.GetBytes(v_text.ToString());
             SendUDPMessageNoPort(udpSocket, message);
         }
 
@@ -106,8 +104,7 @@ namespace InfoWriter
             v_text.Append(v_command);
             v_text.Append("\r\n\r\n");
 
-            byte[] message;
-            message = Encoding.ASCII.GetBytes(v_text.ToString());
+            byte[] message = Encoding.ASCII.GetBytes(v_text.ToString());
             SendUDPMessageNoPort(udpSocket, message);
         }
 
