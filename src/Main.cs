@@ -174,7 +174,7 @@ namespace InfoWriter
             string resultString = "";
             // Splitting on '\0' keeps only the text before the first NUL, dropping the padding of
             // fixed-size device fields. A null string throws.
-            string[] strarrary = rawString.Split(new char[1]);
+            string[] strarrary = rawString.Split('\0');
             string value = strarrary[0];
             // Lengths up to 8 get four tabs, 9-16 get two, and longer get one. For example, "ABC"
             // becomes "ABC\t\t\t\t". This keeps the columns roughly aligned in a list.
@@ -196,7 +196,7 @@ namespace InfoWriter
         private string SetTabFormatWith2Tab(string rawString)
         {
             string resultString = "";
-            string[] strarrary = rawString.Split(new char[1]);
+            string[] strarrary = rawString.Split('\0');
             string value = strarrary[0];
             // Fewer than 8 characters get two tabs; otherwise one tab.
             if (value.Length < 8)
