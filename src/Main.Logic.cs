@@ -459,7 +459,7 @@ namespace InfoWriter
 
                         //全部写入成功
                         textBox_DDNSStatus.BackColor = Color.Green;
-                        textBox_DDNSStatus.Text = textBox_SelectCamera.Text + " 成功写入 " + textBox_DDNSUsername.Text; ;
+                        textBox_DDNSStatus.Text = textBox_SelectCamera.Text + " 成功写入 " + textBox_DDNSUsername.Text;
                         ReadIniAndRSV(1);
 
                         textBox_UIDStatus.BackColor = Color.Green;
@@ -601,7 +601,7 @@ namespace InfoWriter
                     }
                 }
                 textBox_DDNSStatus.BackColor = Color.Green;
-                textBox_DDNSStatus.Text = textBox_SelectCamera.Text + " 成功写入 " + textBox_DDNSUsername.Text; ;
+                textBox_DDNSStatus.Text = textBox_SelectCamera.Text + " 成功写入 " + textBox_DDNSUsername.Text;
                 ReadIniAndRSV(1);//在每一次成功写入域名后，都修改一下配置文件！这个函数和函数button_GotoDDNSAcount_Click很像
             }
             else
